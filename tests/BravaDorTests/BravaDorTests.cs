@@ -108,5 +108,16 @@ namespace BravaDorTests
 			restored.ppPreviousDayMedianColorSerialize = saved.ppPreviousDayMedianColorSerialize;
 			Assert.Equal(new[] { Brushes.Yellow, Brushes.Red, Brushes.Firebrick }, new[] { restored.PreviousDayHighColor, restored.PreviousDayLowColor, restored.pPreviousDayMedianColor });
 		}
+
+		[Fact]
+		public void DisplayHighOffLeavesPriorHighUnset()
+		{
+			BravaDor bravaDor = Added();
+			bravaDor.ShowHigh = false;
+			bravaDor.SetState(State.DataLoaded);
+			bravaDor.AddBar(new DateTime(2024, 1, 2, 9, 30, 0), 101, 99);
+			Assert.True(double.IsNaN(bravaDor.PriorHigh[0]));
+			Assert.Equal((99.0, 100.0), (bravaDor.PriorLow[0], bravaDor.Median[0]));
+		}
 	}
 }

@@ -133,9 +133,9 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 			}
 			if (bStartDrawing)
 			{
-				PriorHigh[0] = dHigh;
-				PriorLow[0] = dLow;
-				Median[0] = (dHigh + dLow) / 2f;
+				if (bShowHigh) PriorHigh[0] = dHigh;
+				if (bShowLow) PriorLow[0] = dLow;
+				if (bDisplayMedian) Median[0] = (dHigh + dLow) / 2f;
 			}
 		}
 
