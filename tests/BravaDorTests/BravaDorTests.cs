@@ -56,12 +56,9 @@ namespace BravaDorTests
 				new[] { 101, 99, 100.0 }, new[] { 103, 99, 101.0 }, new[] { 103, 97, 100.0 }, new[] { 103, 97, 100.0 }, new[] { 103, 97, 100.0 },
 				new[] { 103, 97, 100.0 }, new[] { 105, 104, 104.5 }, new[] { 105, 104, 104.5 },
 			};
-			BravaDor bravaDor = Loaded();
-			for (int bar = 0; bar < TwoDays.Length; bar++)
-			{
-				bravaDor.AddBar(DateTime.Parse(TwoDays[bar].Time, CultureInfo.InvariantCulture), TwoDays[bar].High, TwoDays[bar].Low);
-				Assert.Equal(expected[bar], new[] { bravaDor.PriorHigh[0], bravaDor.PriorLow[0], bravaDor.Median[0] });
-			}
+			BravaDor bravaDor = Loaded(TwoDays);
+			for (int barsAgo = 0; barsAgo < TwoDays.Length; barsAgo++)
+				Assert.Equal(expected[TwoDays.Length - 1 - barsAgo], new[] { bravaDor.PriorHigh[barsAgo], bravaDor.PriorLow[barsAgo], bravaDor.Median[barsAgo] });
 		}
 
 		[Fact]
