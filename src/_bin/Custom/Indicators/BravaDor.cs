@@ -79,17 +79,17 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 			else if (State == State.DataLoaded)
 			{			//Runs on startup and is good for intializing things
 				Plots[0].Brush = pPreviousDayHighColor;
-				(Plots[0] as Stroke).DashStyleHelper = ePreviousDayHighLineStyle;
+				Plots[0].DashStyleHelper = ePreviousDayHighLineStyle;
 				Plots[0].PlotStyle = ePreviousDayHighPlotStyle;
-				(Plots[0] as Stroke).Width = nPreviousDayHighLineWidth;
+				Plots[0].Width = nPreviousDayHighLineWidth;
 				Plots[1].Brush = pPreviousDayLowColor;
-				(Plots[1] as Stroke).DashStyleHelper = ePreviousDayLowLineStyle;
+				Plots[1].DashStyleHelper = ePreviousDayLowLineStyle;
 				Plots[1].PlotStyle = ePreviousDayLowPlotStyle;
-				(Plots[1] as Stroke).Width = nPreviousDayLowLineWidth;
+				Plots[1].Width = nPreviousDayLowLineWidth;
 				Plots[2].Brush = pPreviousDayMedianColor;
-				(Plots[2] as Stroke).DashStyleHelper = ePreviousDayMedianLineStyle;
+				Plots[2].DashStyleHelper = ePreviousDayMedianLineStyle;
 				Plots[2].PlotStyle = ePreviousDayMedianPlotStyle;
-				(Plots[2] as Stroke).Width = nPreviousDayMedianLineWidth;
+				Plots[2].Width = nPreviousDayMedianLineWidth;
 			}
 		}
 
