@@ -19,7 +19,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 	public class BravaDor : Indicator
 	{
 		#region Variables
-		private DateTime tTime = new DateTime(2019, 8, 19, 7, 30, 0);
+		private DateTime tIBStart = new DateTime(2019, 8, 19, 7, 30, 0);
 		private Boolean bShowHigh = true;
 		private Brush pPreviousDayHighColor = Brushes.Firebrick;
 		private int nPreviousDayHighLineWidth = 4;
@@ -61,7 +61,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				//Disable this property if your indicator requires custom values that cumulate with each new market data event. 
 				//See Help Guide for additional information.
 				IsSuspendedWhileInactive	= true;
-				tTime			= new DateTime(2017, 8, 19, 9, 30, 0);
+				tIBStart			= new DateTime(2017, 8, 19, 9, 30, 0);
 				dMarketOpen			= new DateTime(2017, 1, 1, 9, 30, 0);
 
 				// Add plots
@@ -95,25 +95,25 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 
 		protected override void OnBarUpdate()
 		{
-			if (Time[0].Hour == tTime.Hour && bTimeSet == false)
+			if (Time[0].Hour == tIBStart.Hour && bTimeSet == false)
 			{
-				tTime = new DateTime(Time[0].Year, Time[0].Month, Time[0].Day, dMarketOpen.Hour, dMarketOpen.Minute, 0);
+				tIBStart = new DateTime(Time[0].Year, Time[0].Month, Time[0].Day, dMarketOpen.Hour, dMarketOpen.Minute, 0);
 				bTimeSet = true;
 				bStartDrawing = true;
 				bIBStarted = false;
 				bExtensionDrawn = false;
 			}
 
-			if (Time[0].ToOADate() >= tTime.ToOADate() || bIBStarted)
+			if (Time[0].ToOADate() >= tIBStart.ToOADate() || bIBStarted)
 			{
-				if (Time[0].ToOADate() >= tTime.ToOADate() && bIBStarted == false)
+				if (Time[0].ToOADate() >= tIBStart.ToOADate() && bIBStarted == false)
 				{
 					bIBStarted = true;
 					dHigh = High[0];
 					dLow = Low[0];
 					dMedian = (High[0] + Low[0]) / 2f;
 				}
-				else if (Time[0].ToOADate() <= tTime.AddSeconds(3600).ToOADate())
+				else if (Time[0].ToOADate() <= tIBStart.AddSeconds(3600).ToOADate())
 				{
 					if (dHigh < High[0]) dHigh = High[0];
 					if (dLow > Low[0]) dLow = Low[0];
@@ -122,10 +122,10 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				{
 					if (bExtensionDrawn == false)
 					{
-						Draw.Line(this, "IBH25" + CurrentBar.ToString(), false, tTime.AddSeconds(3600), (dHigh - dLow) * 0.25 + dHigh, tTime.AddSeconds(43200), (dHigh - dLow) * 0.25 + dHigh, Brushes.Red, NinjaTrader.Gui.DashStyleHelper.Solid,3);
-						Draw.Line(this, "IBH50" + CurrentBar.ToString(), false, tTime.AddSeconds(3600), (dHigh - dLow) * 0.5 + dHigh, tTime.AddSeconds(43200), (dHigh - dLow) * 0.5 + dHigh, Brushes.Yellow, NinjaTrader.Gui.DashStyleHelper.Solid,3);
-						Draw.Line(this, "IBH25D" + CurrentBar.ToString(), false, tTime.AddSeconds(3600), (dLow - (dHigh - dLow) * 0.25), tTime.AddSeconds(43200), (dLow - (dHigh - dLow) * 0.25), Brushes.Red, NinjaTrader.Gui.DashStyleHelper.Solid,3);
-						Draw.Line(this, "IBH50D" + CurrentBar.ToString(), false, tTime.AddSeconds(3600), (dLow - (dHigh - dLow) * 0.5), tTime.AddSeconds(43200), (dLow - (dHigh - dLow) * 0.5), Brushes.Yellow, NinjaTrader.Gui.DashStyleHelper.Solid,3);
+						Draw.Line(this, "IBH25" + CurrentBar.ToString(), false, tIBStart.AddSeconds(3600), (dHigh - dLow) * 0.25 + dHigh, tIBStart.AddSeconds(43200), (dHigh - dLow) * 0.25 + dHigh, Brushes.Red, NinjaTrader.Gui.DashStyleHelper.Solid,3);
+						Draw.Line(this, "IBH50" + CurrentBar.ToString(), false, tIBStart.AddSeconds(3600), (dHigh - dLow) * 0.5 + dHigh, tIBStart.AddSeconds(43200), (dHigh - dLow) * 0.5 + dHigh, Brushes.Yellow, NinjaTrader.Gui.DashStyleHelper.Solid,3);
+						Draw.Line(this, "IBH25D" + CurrentBar.ToString(), false, tIBStart.AddSeconds(3600), (dLow - (dHigh - dLow) * 0.25), tIBStart.AddSeconds(43200), (dLow - (dHigh - dLow) * 0.25), Brushes.Red, NinjaTrader.Gui.DashStyleHelper.Solid,3);
+						Draw.Line(this, "IBH50D" + CurrentBar.ToString(), false, tIBStart.AddSeconds(3600), (dLow - (dHigh - dLow) * 0.5), tIBStart.AddSeconds(43200), (dLow - (dHigh - dLow) * 0.5), Brushes.Yellow, NinjaTrader.Gui.DashStyleHelper.Solid,3);
 						bExtensionDrawn = true;
 					}
 					bTimeSet = false;
